@@ -26,9 +26,9 @@ public class Ingredient : Collectible
     private void Update()
     {
         Move();
-        // Runs every frame while the trap is on, so each ingredient starts a new Disappear
-        // coroutine per frame until the timer clears it.
-        if (trap)
+        // Runs every frame while the trap is on; each ingredient starts one Disappear coroutine
+        // per trap, which ends when the timer clears it.
+        if (trap && c_disappear == null)
         {
             c_disappear = StartCoroutine(Disappear());
         }
@@ -58,12 +58,14 @@ public class Ingredient : Collectible
 
     IEnumerator Disappear()
     {
+        end = false;
         c_disappearTimer = StartCoroutine(DisappearTimer());
         while (!end)
         {
             sprite.enabled = !sprite.enabled;
             yield return new WaitForSeconds(fadingRate);
         }
+        c_disappear = null;
     }
 
     /// <summary>

@@ -129,6 +129,9 @@ public class GameTests
         bool[] before = Sprites();
         Program.Run("0.1");
         Assert.Equal(before.Select(b => !b), Sprites());
+        before = Sprites();
+        Program.Run("0.1");
+        Assert.Equal(before, Sprites());
         Program.Run("8");
         before = Sprites();
         Program.Run("1");
